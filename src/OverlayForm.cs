@@ -34,6 +34,8 @@ namespace ScMask
                     // 30 ms is about 33 updates per second.
                     mouseHoleTimer.Interval = 30;
                     mouseHoleTimer.Tick += (s, e) => UpdateMouseHole();
+                    // Otherwise the timer outlives the form, ticking and keeping it reachable.
+                    Disposed += (s, e) => mouseHoleTimer.Dispose();
                 }
                 mouseHoleTimer.Start();
             }
